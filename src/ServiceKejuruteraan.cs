@@ -1,0 +1,8 @@
+namespace PRIROVEL.ValriLix.Domain
+{
+    public class ServiceKejuruteraan
+    {
+        public ServiceKejuruteraan()
+        { }
+    }
+}

@@ -1,0 +1,8 @@
+namespace PRIROVEL.ValriLix.Domain
+{
+    public class ServicePembekal
+    {
+        public ServicePembekal()
+        { }
+    }
+}

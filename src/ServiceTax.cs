@@ -1,0 +1,8 @@
+namespace PRIROVEL.ValriLix.Domain
+{
+    public class ServiceTax
+    {
+        public ServiceTax()
+        { }
+    }
+}
