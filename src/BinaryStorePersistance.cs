@@ -1,6 +1,7 @@
 using System;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using System.Data;
 using System.Data.SqlClient;
 using System.Configuration;
 
@@ -10,7 +11,7 @@ namespace PRIROVEL.ValriLix.Domain
     /// Represent persistance of binary store (ie images, documents)
     /// </summary>
     /// <remarks>Binary store here is VERY simple, no access control at all - KISS now</remarks>
-    public class BinaryStorePersistance
+    public class BinaryStorePersistance : IBinaryStore
     {
         /// <summary>
         /// The connection string is read from the "profile" entry on every access, so a missing
@@ -31,9 +32,22 @@ namespace PRIROVEL.ValriLix.Domain
 
             using (SqlConnection cxn = new SqlConnection(ConnectionString))
             {
+                SqlCommand cmd = new SqlCommand();
+                cmd.Connection = cxn;
+                cmd.CommandType = CommandType.Text;
+                cmd.CommandText = "SELECT [Content], [Extension] FROM [dbo].[BinaryStore] WHERE [StoreId] = @StoreId";
+                cmd.Parameters.Add("@StoreId", SqlDbType.VarChar).Value = storeID;
+                cxn.Open();
+
+                SqlDataReader dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                while (dr.Read())
+                {
+                    extension = Convert.IsDBNull(dr["Extension"]) ? string.Empty : (string)dr["Extension"];
+                    return (byte[])dr["Content"];
+                }
             }
 
-            // No store is read yet, so callers always get a null array and an empty extension.
+            // An id that is not in the store gives a null array and an empty extension.
             extension = string.Empty;
             return null;
         }
@@ -47,6 +61,16 @@ namespace PRIROVEL.ValriLix.Domain
 
             using (SqlConnection cxn = new SqlConnection(ConnectionString))
             {
+                SqlCommand cmd = new SqlCommand();
+                cmd.Connection = cxn;
+                cmd.CommandType = CommandType.Text;
+                cmd.CommandText = "INSERT INTO [dbo].[BinaryStore] ([StoreId], [Content], [Extension]) VALUES (@StoreId, @Content, @Extension)";
+                cmd.Parameters.Add("@StoreId", SqlDbType.VarChar).Value = storeID;
+                cmd.Parameters.Add("@Content", SqlDbType.VarBinary).Value = content;
+                cmd.Parameters.Add("@Extension", SqlDbType.VarChar).Value = (object)extension ?? DBNull.Value;
+                cxn.Open();
+
+                cmd.ExecuteNonQuery();
             }
         }
     }

@@ -10,7 +10,7 @@ namespace PRIROVEL.ValriLix.Domain
     /// Reads and writes the ChangeLog table through stored procedures for writes and parameterised
     /// text queries for reads.
     /// </summary>
-    public class ChangeLogPersistance
+    public class ChangeLogPersistance : IChangeLogPersistance
     {
         public string ConnectionString
         {
@@ -60,9 +60,7 @@ namespace PRIROVEL.ValriLix.Domain
                 cmd.CommandText = "Sproc_ChangeLog_Update";
                 cxn.Open();
 
-                // The id is declared as output here too, so the procedure receives no id to pick
-                // which row to update.
-                cmd.Parameters.Add("@ChangeLogId", SqlDbType.Int).Direction = ParameterDirection.Output;
+                cmd.Parameters.Add("@ChangeLogId", SqlDbType.Int).Value = changeLog.ChangeLogId;
 
                 cmd.Parameters.Add("@ChangeLogName", SqlDbType.VarChar).Value = changeLog.ChangeLogName;
                 cmd.Parameters.Add("@EventId", SqlDbType.VarChar).Value = changeLog.EventId;
@@ -102,7 +100,16 @@ namespace PRIROVEL.ValriLix.Domain
             }
         }
 
-        
+        /// <summary>
+        /// Returns one user's newest entry, or null when the user has none.
+        /// </summary>
+        public ChangeLog GetChangeLog(string userId)
+        {
+            IList<ChangeLog> listClog = GetAllChangeLog(userId);
+
+            return listClog.Count > 0 ? listClog[0] : null;
+        }
+
         /// <summary>
         /// Returns one user's entries, newest first; a null id is sent as DBNull, and "= NULL"
         /// matches no rows.

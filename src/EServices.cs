@@ -216,7 +216,7 @@ namespace PRIROVEL.ValriLix.Domain
         /// <summary>
         /// Delete existing record
         /// </summary>
-        private void Delete(int eservicesId)
+        public void Delete(int eservicesId)
         {
             // An id of 0 is ignored and neither logged nor deleted. The logged name is this
             // object's ServiceName, which need not belong to the id being deleted.

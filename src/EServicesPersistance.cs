@@ -11,7 +11,7 @@ namespace PRIROVEL.ValriLix.Domain
     /// Data access for the EService table: inserts, updates and deletes go through stored
     /// procedures, while reads use inline SELECT text.
     /// </summary>
-    public class EServicesPersistance
+    public class EServicesPersistance : IEServicesPersistance
     {
         /// <summary>
         /// The "profile" entry is looked up again on every access. If the entry is missing,
@@ -208,17 +208,15 @@ namespace PRIROVEL.ValriLix.Domain
         /// Looks up one service by id and returns the first matching row, or null when there is
         /// none.
         /// </summary>
-        public EServices GetServices(string serviceId)
+        public EServices GetServices(int serviceId)
         {                        
             var sqlConn = new SqlConnection(ConnectionString);            
             SqlCommand sqlComm = new SqlCommand();
             sqlComm.Connection = sqlConn;
             sqlComm.CommandType = System.Data.CommandType.Text;
             sqlComm.CommandText = "Select EServiceId, ServiceName, Description, CreatedBy , CreatedDate, IsLocked , ServiceImagePath, ServicesUrl, UserName, ServiceKey, Password, RequiredApproval, IsDefaultService FROM [dbo].[EService] WHERE [EServiceId]=@EServiceId";
-            // A null id is sent as DBNull, so the WHERE clause matches no row and the method
-            // returns null. The string is compared against the int column, so a non-numeric value
-            // makes SQL Server raise a conversion error.
-            sqlComm.Parameters.AddWithValue("@EServiceId", (object)serviceId ?? DBNull.Value);
+            // An id that no row has gives null.
+            sqlComm.Parameters.AddWithValue("@EServiceId", serviceId);
 
             sqlConn.Open();
             var r = sqlComm.ExecuteReader(CommandBehavior.CloseConnection);

@@ -10,7 +10,7 @@ namespace PRIROVEL.ValriLix.Domain
     /// Persists Profile rows through stored procedures and rewrites the profile's NoKP in place
     /// before sending it, so callers see the stripped value after a save.
     /// </summary>
-    public class ProfilePersistance
+    public class ProfilePersistance : IProfilePersistance
     {
         /// <summary>
         /// Read on every access from the "profile" connection string entry, so each method opens
@@ -226,6 +226,8 @@ namespace PRIROVEL.ValriLix.Domain
                 cmd.CommandText = "Sproc_Profile_Get_MaxProfileId";
 
                 sqlcon.Open();
+
+                cmd.Parameters.Add("@ProfileId", SqlDbType.Int).Direction = ParameterDirection.Output;
 
                 cmd.ExecuteNonQuery();
 

@@ -14,7 +14,7 @@ namespace PRIROVEL.ValriLix.Domain
     /// Read-only access to the Profile table. Single-profile lookups also attach the profile's
     /// subscribed services; list and search methods do not.
     /// </summary>
-    public class ProfileRepository
+    public class ProfileRepository : IProfileRepository
     {
         /// <summary>
         /// One services reader per repository instance. It is used only by the single-profile

@@ -103,8 +103,8 @@ namespace PRIROVEL.ValriLix.Domain
         #endregion
 
         /// <summary>
-        /// ProfileServicesId decides insert versus update: 0 means insert. AddNew's new id is not
-        /// stored back, so saving the same object twice inserts twice.
+        /// ProfileServicesId decides insert versus update: 0 means insert. AddNew's new id is
+        /// stored back, so saving the same object again updates its row.
         /// </summary>
         public void Save()
         {
@@ -116,7 +116,7 @@ namespace PRIROVEL.ValriLix.Domain
             else
             {
                 traceSource.ChangeLogEvent(ChangeLogType.Information, 5001, "Menambah ePerkhidmatan bagi : " + ProfileId, ProfileId);
-                this.persis.AddNew(this);
+                this.ProfileServicesId = this.persis.AddNew(this);
             }
         }
 

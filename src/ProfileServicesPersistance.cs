@@ -10,7 +10,7 @@ namespace PRIROVEL.ValriLix.Domain
     /// Data access for ProfileServices rows. The writes go through stored procedures, and the reads
     /// use inline parameterised SQL against dbo.ProfileServices.
     /// </summary>
-    public class ProfileServicesPersistance
+    public class ProfileServicesPersistance : IProfileServicesPersistance
     {
         protected string ConnectionString
         {
@@ -24,7 +24,7 @@ namespace PRIROVEL.ValriLix.Domain
 
         /// <summary>
         /// Inserts one service row and returns the ProfileServicesId that the procedure writes into
-        /// the output parameter. The returned id is not copied back onto pservices.
+        /// the output parameter.
         /// </summary>
         public int AddNew(ProfileServices pservices)
         {

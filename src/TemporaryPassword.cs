@@ -34,7 +34,7 @@ namespace PRIROVEL.ValriLix.Domain
 
         public TemporaryPassword(string userid, string email)
         {
-            traceSource.ChangeLogEvent(ChangeLogType.Information, 4000, "Password Sementara bagi : " + userid, GenericUserId);
+            traceSource.ChangeLogEvent(ChangeLogType.Information, 4000, "Password Sementara bagi : " + userid, userid);
 
             GenericUserId = userid;
             Email = email;
@@ -51,7 +51,7 @@ namespace PRIROVEL.ValriLix.Domain
 
         public TemporaryPassword(string userid, string email, string tempPassword)
         { 
-            traceSource.ChangeLogEvent(ChangeLogType.Information, 4001, "Password Sementara bagi : " + userid, GenericUserId);
+            traceSource.ChangeLogEvent(ChangeLogType.Information, 4001, "Password Sementara bagi : " + userid, userid);
 
             GenericUserId = userid;
             Email = email;

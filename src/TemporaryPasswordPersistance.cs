@@ -6,7 +6,7 @@ using System.Web.Security;
 
 namespace PRIROVEL.ValriLix.Domain
 {
-    public class TemporaryPasswordPersistance
+    public class TemporaryPasswordPersistance : ITemporaryPasswordPersistance
     {
         #region Connection
         protected string ConnectionString
