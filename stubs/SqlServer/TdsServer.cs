@@ -226,7 +226,7 @@ namespace SqlServerStandIn
                         w.Byte(0x01);
                         w.Int(0);
                         w.UShort(0x0009);
-                        w.TypeInfo(p.OutputType, p.Value);
+                        w.TypeInfo(p.OutputType);
                         w.Value(p.OutputType, p.Value);
                     }
                     ordinal++;
@@ -243,11 +243,11 @@ namespace SqlServerStandIn
 
         private static void WriteResult(TokenWriter w, StatementResult result, byte doneToken, bool more)
         {
-            ushort more_ = (ushort)(more ? 0x01 : 0x00);
+            ushort moreBit = (ushort)(more ? 0x01 : 0x00);
             if (result.Columns == null)
             {
                 // DML: a command other than SELECT, so the client adds the count to its total.
-                w.Done(doneToken, (ushort)(more_ | 0x10), 0xC3, result.RowCount);
+                w.Done(doneToken, (ushort)(moreBit | 0x10), 0xC3, result.RowCount);
                 return;
             }
             w.Byte(0x81);
@@ -256,7 +256,7 @@ namespace SqlServerStandIn
             {
                 w.Int(0);
                 w.UShort(0x0009);
-                w.TypeInfo(result.Types[i], null);
+                w.TypeInfo(result.Types[i]);
                 w.BVarChar(result.Columns[i]);
             }
             foreach (object[] row in result.Rows)
@@ -264,7 +264,7 @@ namespace SqlServerStandIn
                 w.Byte(0xD1);
                 for (int i = 0; i < row.Length; i++) w.Value(result.Types[i], row[i]);
             }
-            w.Done(doneToken, (ushort)(more_ | 0x10), 0xC1, result.Rows.Count);
+            w.Done(doneToken, (ushort)(moreBit | 0x10), 0xC1, result.Rows.Count);
         }
 
         /// <summary>
@@ -370,7 +370,7 @@ namespace SqlServerStandIn
                 Byte(0xAA); UShort(t.Length); Bytes(t.ToArray());
             }
 
-            public void TypeInfo(string type, object unused)
+            public void TypeInfo(string type)
             {
                 switch (type)
                 {

@@ -57,6 +57,7 @@ namespace PRIROVEL.ValriLix.Domain.Tests
                     smtp.Kill();
                 }
                 mail = File.ReadAllText(Assert.Single(Directory.GetFiles(Path.Combine(mailbox, "new"))));
+                Directory.Delete(mailbox, true);
             }
 
             Assert.Contains("Subject: Verify eServices Application", mail);

@@ -51,7 +51,8 @@ namespace PRIROVEL.ValriLix.Domain.Tests
             profile.Name = "After Update";
             profile.NoKP = "810101-10-2222";
             profile.Save();
-            profile.Save();
+            IProfilePersistance persistance = new ProfilePersistance();
+            Assert.True(persistance.Update(profile));
 
             Profile stored = new Profile().GetUserProfile("j2-user");
             Assert.Equal("After Update", stored.Name);
