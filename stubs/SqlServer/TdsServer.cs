@@ -275,15 +275,13 @@ namespace SqlServerStandIn
             byte type = r.ReadByte();
             switch (type)
             {
-                case 0x26: case 0x68: case 0x6F: case 0x6D: case 0x24:
+                case 0x26: case 0x68: case 0x6F:
                     {
                         r.ReadByte();
                         int length = r.ReadByte();
                         if (length == 0) return DBNull.Value;
                         byte[] b = r.ReadBytes(length);
                         if (type == 0x68) return b[0] != 0;
-                        if (type == 0x24) return new Guid(b).ToString();
-                        if (type == 0x6D) return length == 4 ? (object)(double)BitConverter.ToSingle(b, 0) : BitConverter.ToDouble(b, 0);
                         if (type == 0x6F)
                         {
                             return length == 4
@@ -292,10 +290,10 @@ namespace SqlServerStandIn
                         }
                         return length == 1 ? b[0] : length == 2 ? BitConverter.ToInt16(b, 0) : length == 4 ? BitConverter.ToInt32(b, 0) : (object)BitConverter.ToInt64(b, 0);
                     }
-                case 0xA7: case 0xAF: case 0xE7: case 0xEF: case 0xA5: case 0xAD:
+                case 0xA7: case 0xE7: case 0xA5:
                     {
                         ushort max = r.ReadUInt16();
-                        if (type != 0xA5 && type != 0xAD) r.ReadBytes(5);
+                        if (type != 0xA5) r.ReadBytes(5);
                         byte[] data;
                         if (max == 0xFFFF)
                         {
@@ -307,18 +305,8 @@ namespace SqlServerStandIn
                             data = length == 0xFFFF ? null : r.ReadBytes(length);
                         }
                         if (data == null) return DBNull.Value;
-                        if (type == 0xA5 || type == 0xAD) return data;
-                        return (type == 0xE7 || type == 0xEF ? Encoding.Unicode : Latin1).GetString(data);
-                    }
-                case 0x63: case 0x23: case 0x22:
-                    {
-                        r.ReadInt32();
-                        if (type != 0x22) r.ReadBytes(5);
-                        int length = r.ReadInt32();
-                        if (length < 0) return DBNull.Value;
-                        byte[] data = r.ReadBytes(length);
-                        if (type == 0x22) return data;
-                        return (type == 0x63 ? Encoding.Unicode : Latin1).GetString(data);
+                        if (type == 0xA5) return data;
+                        return (type == 0xE7 ? Encoding.Unicode : Latin1).GetString(data);
                     }
                 default:
                     throw new StandInException(40001, "Unsupported parameter type 0x" + type.ToString("X2"));
