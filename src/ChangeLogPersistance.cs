@@ -127,26 +127,27 @@ namespace PRIROVEL.ValriLix.Domain
 
             conn.Open();
 
-            // CloseConnection ties the connection to the reader, so the connection only closes
-            // when the reader is closed or collected.
-            SqlDataReader dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-
-            while (dr.Read())
+            // CloseConnection ties the connection to the reader, so disposing the reader closes
+            // the connection too.
+            using (SqlDataReader dr = cmd.ExecuteReader(CommandBehavior.CloseConnection))
             {
-                ChangeLog clog = new ChangeLog();
+                while (dr.Read())
+                {
+                    ChangeLog clog = new ChangeLog();
 
-                clog.ChangeLogId = (int)dr["ChangeLogId"];
-                clog.EventId = (int)dr["EventId"];
-                // These direct casts throw InvalidCastException if the column holds NULL.
-                clog.UserId = (string)dr["UserId"];
-                clog.ChangeLogName = (string)dr["ChangeLogName"];
-                // Enum.Parse throws on any stored name not in ChangeLogType.
-                clog.ChangeLogType = (ChangeLogType)Enum.Parse(typeof(ChangeLogType), (string)dr["ChangeLogType"]);
-                clog.CreatedDate = (DateTime)dr["CreatedDate"];
-                clog.Message = (string)dr["Message"];
+                    clog.ChangeLogId = (int)dr["ChangeLogId"];
+                    clog.EventId = (int)dr["EventId"];
+                    // These direct casts throw InvalidCastException if the column holds NULL.
+                    clog.UserId = (string)dr["UserId"];
+                    clog.ChangeLogName = (string)dr["ChangeLogName"];
+                    // Enum.Parse throws on any stored name not in ChangeLogType.
+                    clog.ChangeLogType = (ChangeLogType)Enum.Parse(typeof(ChangeLogType), (string)dr["ChangeLogType"]);
+                    clog.CreatedDate = (DateTime)dr["CreatedDate"];
+                    clog.Message = (string)dr["Message"];
 
-                listClog.Add(clog);
+                    listClog.Add(clog);
 
+                }
             }
 
             return listClog;
@@ -168,22 +169,23 @@ namespace PRIROVEL.ValriLix.Domain
 
             conn.Open();
 
-            SqlDataReader dr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-
-            while (dr.Read())
+            using (SqlDataReader dr = cmd.ExecuteReader(CommandBehavior.CloseConnection))
             {
-                ChangeLog clog = new ChangeLog();
+                while (dr.Read())
+                {
+                    ChangeLog clog = new ChangeLog();
 
-                clog.ChangeLogId = (int)dr["ChangeLogId"];
-                clog.EventId = (int)dr["EventId"];
-                clog.UserId = (string)dr["UserId"];
-                clog.ChangeLogName = (string)dr["ChangeLogName"];
-                clog.ChangeLogType = (ChangeLogType)Enum.Parse(typeof(ChangeLogType), (string)dr["ChangeLogType"]);
-                clog.CreatedDate = (DateTime)dr["CreatedDate"];
-                clog.Message = (string)dr["Message"];
+                    clog.ChangeLogId = (int)dr["ChangeLogId"];
+                    clog.EventId = (int)dr["EventId"];
+                    clog.UserId = (string)dr["UserId"];
+                    clog.ChangeLogName = (string)dr["ChangeLogName"];
+                    clog.ChangeLogType = (ChangeLogType)Enum.Parse(typeof(ChangeLogType), (string)dr["ChangeLogType"]);
+                    clog.CreatedDate = (DateTime)dr["CreatedDate"];
+                    clog.Message = (string)dr["Message"];
 
-                listClog.Add(clog);
+                    listClog.Add(clog);
 
+                }
             }
 
             return listClog;

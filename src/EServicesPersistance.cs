@@ -219,53 +219,55 @@ namespace PRIROVEL.ValriLix.Domain
             sqlComm.Parameters.AddWithValue("@EServiceId", serviceId);
 
             sqlConn.Open();
-            var r = sqlComm.ExecuteReader(CommandBehavior.CloseConnection);
-            while (r.Read())
+            using (var r = sqlComm.ExecuteReader(CommandBehavior.CloseConnection))
             {
-                var eservices = new EServices();
-                int id = 0;
-                int.TryParse(r["EServiceId"].ToString(), out id);
-                eservices.EServiceId = id;
-                // Same column-index mapping as GetAllServices, and it depends on the same SELECT
-                // column order.
-                if (!r.IsDBNull(1))
+                while (r.Read())
                 {
-                    eservices.ServiceName = (string)r["ServiceName"] ?? String.Empty;
+                    var eservices = new EServices();
+                    int id = 0;
+                    int.TryParse(r["EServiceId"].ToString(), out id);
+                    eservices.EServiceId = id;
+                    // Same column-index mapping as GetAllServices, and it depends on the same SELECT
+                    // column order.
+                    if (!r.IsDBNull(1))
+                    {
+                        eservices.ServiceName = (string)r["ServiceName"] ?? String.Empty;
+                    }
+                    if (!r.IsDBNull(2))
+                    {
+                        eservices.Description = (string)r["Description"] ?? String.Empty;
+                    }
+                    if (!r.IsDBNull(3))
+                    {
+                        eservices.CreatedBy = (string)r["CreatedBy"] ?? String.Empty;
+                    }
+                    eservices.CreatedDate = (DateTime)r["CreatedDate"];
+                    eservices.IsLocked = (bool)r["IsLocked"];
+                    if (!r.IsDBNull(6))
+                    {
+                        eservices.ServiceImagePath = (string)r["ServiceImagePath"] ?? String.Empty;
+                    }
+                    if (!r.IsDBNull(7))
+                    {
+                        eservices.ServicesUrl = (string)r["ServicesUrl"] ?? String.Empty;
+                    }
+                    if (!r.IsDBNull(8))
+                    {
+                        eservices.UserName = (string)r["UserName"] ?? String.Empty;
+                    }
+                    if (!r.IsDBNull(9))
+                    {
+                        eservices.ServiceKey = (string)r["ServiceKey"] ?? String.Empty;
+                    }
+                    if (!r.IsDBNull(10))
+                    {
+                        eservices.Password = (string)r["Password"] ?? String.Empty;
+                    }
+                    eservices.RequiredApproval = (bool)r["RequiredApproval"];
+                    eservices.IsDefaultService = (bool)r["IsDefaultService"];
+                    // Returns from inside the loop, so only the first row is ever read.
+                    return eservices;
                 }
-                if (!r.IsDBNull(2))
-                {
-                    eservices.Description = (string)r["Description"] ?? String.Empty;
-                }
-                if (!r.IsDBNull(3))
-                {
-                    eservices.CreatedBy = (string)r["CreatedBy"] ?? String.Empty;
-                }
-                eservices.CreatedDate = (DateTime)r["CreatedDate"];
-                eservices.IsLocked = (bool)r["IsLocked"];
-                if (!r.IsDBNull(6))
-                {
-                    eservices.ServiceImagePath = (string)r["ServiceImagePath"] ?? String.Empty;
-                }
-                if (!r.IsDBNull(7))
-                {
-                    eservices.ServicesUrl = (string)r["ServicesUrl"] ?? String.Empty;
-                }
-                if (!r.IsDBNull(8))
-                {
-                    eservices.UserName = (string)r["UserName"] ?? String.Empty;
-                }
-                if (!r.IsDBNull(9))
-                {
-                    eservices.ServiceKey = (string)r["ServiceKey"] ?? String.Empty;
-                }
-                if (!r.IsDBNull(10))
-                {
-                    eservices.Password = (string)r["Password"] ?? String.Empty;
-                }
-                eservices.RequiredApproval = (bool)r["RequiredApproval"];
-                eservices.IsDefaultService = (bool)r["IsDefaultService"];
-                // Returns from inside the loop, so only the first row is ever read.
-                return eservices;
             }
             return null;
         }

@@ -117,8 +117,8 @@ namespace PRIROVEL.ValriLix.Domain
         /// </summary>
         public bool Update(Profile profile)
         {
-            // The connection is not in a using block, so Close is reached only if ExecuteNonQuery
-            // succeeds.
+            // The connection is disposed by the using block around Open, so it is closed even when
+            // ExecuteNonQuery throws.
             SqlConnection sqlcon = new SqlConnection(ConnectionString);
             SqlCommand cmd = new SqlCommand();
 
@@ -178,9 +178,11 @@ namespace PRIROVEL.ValriLix.Domain
                     prfService.Save();
                 }
             }
-            sqlcon.Open();
-            cmd.ExecuteNonQuery();
-            sqlcon.Close();
+            using (sqlcon)
+            {
+                sqlcon.Open();
+                cmd.ExecuteNonQuery();
+            }
             return true;
         }
 
@@ -201,11 +203,13 @@ namespace PRIROVEL.ValriLix.Domain
                 sqlcon.Open();
 
                 cmd.Parameters.AddWithValue("@UserId", profile.UserID);
-                // ServiceCollection is not null-checked here, unlike in AddNew and Update. A
-                // profile with no collection throws before anything is deleted.
-                foreach (ProfileServices services in profile.ServiceCollection)
+                // As in AddNew and Update, a profile with no collection has no services to delete.
+                if (profile.ServiceCollection != null)
                 {
-                    services.Delete();
+                    foreach (ProfileServices services in profile.ServiceCollection)
+                    {
+                        services.Delete();
+                    }
                 }
                 cmd.ExecuteNonQuery();
 

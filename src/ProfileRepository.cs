@@ -263,7 +263,7 @@ namespace PRIROVEL.ValriLix.Domain
         /// </summary>
         public int GetMaxProfileID()
         {
-            // The value 0 is returned only if the reader yields no row. A COUNT query always
+            // The value 0 is returned only if the reader yields no row. A MAX query always
             // yields one row.
             int newProfile = 0;
             using (SqlConnection conn = new SqlConnection(this.ConnectionString))
@@ -272,14 +272,15 @@ namespace PRIROVEL.ValriLix.Domain
                 comm.Connection = conn;
                 conn.Open();
                 comm.CommandType = CommandType.Text;
-                // This counts the rows; it does not take the highest id. With 41 profiles the
-                // method returns 42, and with an empty table it returns 1.
-                comm.CommandText = "SELECT COUNT(ProfileId) AS 'TopProfileId' FROM [dbo].[Profile]";
+                // This takes the highest id, so after a delete or a gap the number still comes
+                // after that of every stored profile. With 42 as the highest id the method returns
+                // 43, and with an empty table it returns 1.
+                comm.CommandText = "SELECT ISNULL(MAX(ProfileId), 0) AS 'TopProfileId' FROM [dbo].[Profile]";
                 comm.ExecuteNonQuery();
                 SqlDataReader dr = comm.ExecuteReader(CommandBehavior.CloseConnection);
                 while (dr.Read())
                 {
-                    // COUNT returns an int, so the direct cast matches the column type.
+                    // MAX of the int column returns an int, so the direct cast matches the column type.
                     newProfile = (int)dr["TopProfileId"] + 1;
                 }
             }

@@ -118,21 +118,22 @@ namespace PRIROVEL.ValriLix.Domain
 
             conn.Open();
 
-            SqlDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-
-            while (reader.Read())
+            using (SqlDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection))
             {
-                TemporaryPassword tempPassword = new TemporaryPassword();
+                while (reader.Read())
+                {
+                    TemporaryPassword tempPassword = new TemporaryPassword();
 
-                int result;
-                int.TryParse(reader["TemporaryPasswordId"].ToString(),out result);
-                tempPassword.TemporaryPasswordId = result;
-                tempPassword.GenericUserId = (string)reader["UserId"];
-                tempPassword.Password = (string)reader["Password"];
-                tempPassword.IsTemporary = (bool)reader["IsTemporary"];
-                tempPassword.CreatedDate = ((DateTime)reader["CreatedDate"]);
-                tempPassword.Email = (string)reader["Email"];
-                return tempPassword;
+                    int result;
+                    int.TryParse(reader["TemporaryPasswordId"].ToString(),out result);
+                    tempPassword.TemporaryPasswordId = result;
+                    tempPassword.GenericUserId = (string)reader["UserId"];
+                    tempPassword.Password = (string)reader["Password"];
+                    tempPassword.IsTemporary = (bool)reader["IsTemporary"];
+                    tempPassword.CreatedDate = ((DateTime)reader["CreatedDate"]);
+                    tempPassword.Email = (string)reader["Email"];
+                    return tempPassword;
+                }
             }
             return null;
         }
@@ -158,12 +159,13 @@ namespace PRIROVEL.ValriLix.Domain
 
             conn.Open();
 
-            SqlDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-
-            while (reader.Read())
+            using (SqlDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection))
             {
-                if ((int)reader["Count"] > 0)
-                    return true;
+                while (reader.Read())
+                {
+                    if ((int)reader["Count"] > 0)
+                        return true;
+                }
             }
 
            return false;
@@ -187,12 +189,13 @@ namespace PRIROVEL.ValriLix.Domain
 
             conn.Open();
 
-            SqlDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-
-            while (reader.Read())
+            using (SqlDataReader reader = cmd.ExecuteReader(CommandBehavior.CloseConnection))
             {
-                if ((int)reader["Count"] > 0)
-                    return true;
+                while (reader.Read())
+                {
+                    if ((int)reader["Count"] > 0)
+                        return true;
+                }
             }
 
             return false;

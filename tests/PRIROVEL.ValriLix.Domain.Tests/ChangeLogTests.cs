@@ -20,6 +20,7 @@ namespace PRIROVEL.ValriLix.Domain.Tests
             log.ChangeLogEvent(ChangeLogType.Critical, 78, "second", "log-user-1");
 
             IList<ChangeLog> entries = m_persistance.GetAllChangeLog("log-user-1");
+            Assert.Equal(0, TestData.OpenConnections());
 
             Assert.Equal(new[] { 78, 77 }, entries.Select(e => e.EventId));
             ChangeLog entry = entries[1];
@@ -56,6 +57,7 @@ namespace PRIROVEL.ValriLix.Domain.Tests
 
             IList<ChangeLog> critical = m_persistance.GetAllChangeLog(ChangeLogType.Critical);
             IList<ChangeLog> information = m_persistance.GetAllChangeLog(ChangeLogType.Information);
+            Assert.Equal(0, TestData.OpenConnections());
 
             Assert.Equal("", Assert.Single(critical, e => e.Message == "no user here").UserId);
             Assert.Contains(information, e => e.EventId == 1008 && e.UserId == "");

@@ -25,6 +25,7 @@ namespace PRIROVEL.ValriLix.Domain.Tests
             Assert.True(id > 0);
             Assert.Equal("ESERV" + id.ToString().PadLeft(4, '0'), service.ServiceKey);
             Assert.Equal(service.ServiceKey, m_persistance.GetServices(id).ServiceKey);
+            Assert.Equal(0, TestData.OpenConnections());
 
             service.Description = "Assessment tax online";
             Assert.True(service.Save());
@@ -34,6 +35,7 @@ namespace PRIROVEL.ValriLix.Domain.Tests
 
             service.Delete(id);
             Assert.Null(m_persistance.GetServices(id));
+            Assert.Equal(0, TestData.OpenConnections());
             Assert.Superset(new HashSet<int> { 3000, 3001, 3002, 3003 }, new HashSet<int>(EServiceEvents()));
         }
 

@@ -14,7 +14,7 @@ namespace PRIROVEL.ValriLix.Domain.Tests
         public void RegisterStoresProfileWithGeneratedUserIdAndServices()
         {
             Profile profile = TestData.NewProfile("j1-user", "Siti Register", "800101-14-5555");
-            int expectedNumber = m_repository.GetAllUserProfile().Count + 1;
+            int expectedNumber = m_repository.GetAllUserProfile().Select(p => p.ProfileId).DefaultIfEmpty().Max() + 1;
 
             profile.Save();
 
@@ -119,6 +119,8 @@ namespace PRIROVEL.ValriLix.Domain.Tests
         {
             Profile profile = TestData.NewProfile("j5-user", "To Delete", "830303-03-3333");
             profile.Save();
+            Profile kept = TestData.NewProfile("j5-kept", "Kept", "830303-03-4444");
+            kept.Save();
             profile = new Profile().GetUserProfile("j5-user");
 
             profile.Delete();
@@ -126,6 +128,11 @@ namespace PRIROVEL.ValriLix.Domain.Tests
             Assert.Null(new Profile().GetUserProfile("j5-user"));
             Assert.Empty(new ProfileServicesPersistance().GetAllProfileServices("j5-user"));
             Assert.Contains(1010, TestData.Events(profile.UserID));
+
+            // The number that the delete frees is not given to a new profile while another holds it.
+            Profile next = TestData.NewProfile("j5-next", "Next", "830303-03-5555");
+            next.Save();
+            Assert.NotEqual(kept.UserID, next.UserID);
         }
 
         [Fact]

@@ -20,12 +20,20 @@ namespace PRIROVEL.ValriLix.Domain.Tests
 
         public StandInServers()
         {
-            string dataSource = new SqlConnectionStringBuilder(
-                ConfigurationManager.ConnectionStrings["profile"].ConnectionString).DataSource;
-            int port = int.Parse(dataSource.Substring(dataSource.IndexOf(',') + 1));
             string schema = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema.sql");
-            m_sqlServer = new TdsServer(port, new SqlEngine(schema));
+            m_sqlServer = new TdsServer(Port, new SqlEngine(schema));
             m_sqlServer.Start();
+        }
+
+        /// <summary>The port of the "profile" connection string's data source.</summary>
+        internal static int Port
+        {
+            get
+            {
+                string dataSource = new SqlConnectionStringBuilder(
+                    ConfigurationManager.ConnectionStrings["profile"].ConnectionString).DataSource;
+                return int.Parse(dataSource.Substring(dataSource.IndexOf(',') + 1));
+            }
         }
 
         public void Dispose()

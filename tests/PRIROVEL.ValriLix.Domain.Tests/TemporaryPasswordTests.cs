@@ -26,6 +26,7 @@ namespace PRIROVEL.ValriLix.Domain.Tests
             Assert.True(stored.IsTemporary);
             Assert.Contains(4001, TestData.Events("j14-user"));
             Assert.Null(m_persistance.GetIsTemporary("no-such-user"));
+            Assert.Equal(0, TestData.OpenConnections());
 
             Assert.True(m_persistance.Delete(stored.TemporaryPasswordId));
             Assert.Null(m_persistance.GetIsTemporary("j14-user"));
@@ -39,6 +40,7 @@ namespace PRIROVEL.ValriLix.Domain.Tests
 
             Assert.True(persistance.IsAduanTempPassExist("j15-user", "kilat123"));
             Assert.False(persistance.IsAduanTempPassExist("j15-user", "wrong"));
+            Assert.Equal(0, TestData.OpenConnections());
         }
 
         [Fact]

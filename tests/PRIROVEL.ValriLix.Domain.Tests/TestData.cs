@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
 using PRIROVEL.ValriLix.Domain;
 
@@ -8,7 +10,8 @@ namespace PRIROVEL.ValriLix.Domain.Tests
 {
     /// <summary>
     /// What the tests share: a filled-in profile, the change log events of a user, and plain
-    /// parameterised SQL for the rows the library writes but never reads, or reads but never writes.
+    /// parameterised SQL for the rows the library writes but never reads, or reads but never writes,
+    /// and the count of connections to the SQL Server stand-in still open.
     /// </summary>
     internal static class TestData
     {
@@ -30,6 +33,18 @@ namespace PRIROVEL.ValriLix.Domain.Tests
         internal static List<int> Events(string userId)
         {
             return new ChangeLogPersistance().GetAllChangeLog(userId).Select(c => c.EventId).ToList();
+        }
+
+        /// <summary>
+        /// This machine's established TCP connections to the stand-in's port, from the kernel's
+        /// tables: a connection that the library closed is no longer among them.
+        /// </summary>
+        internal static int OpenConnections()
+        {
+            string remote = ":" + StandInServers.Port.ToString("X4");
+            return File.ReadLines("/proc/net/tcp").Concat(File.ReadLines("/proc/net/tcp6"))
+                .Select(line => line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                .Count(fields => fields[2].EndsWith(remote) && fields[3] == "01");
         }
 
         internal static object Scalar(string sql, params object[] namesAndValues)
