@@ -85,7 +85,7 @@ namespace PRIROVEL.ValriLix.Domain
 			set { m_message = value; }
 		}
     
-		[XmlAnyAttribute]
+		[XmlAttribute]
 		public ChangeLogType ChangeLogType
 		{
 			get { return m_changeLogType; }
@@ -110,7 +110,7 @@ namespace PRIROVEL.ValriLix.Domain
 
         private void Save()
         {
-            persis.AddNew(this);
+            ChangeLogId = persis.AddNew(this);
         }
  	}
 }

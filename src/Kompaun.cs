@@ -6,7 +6,7 @@ namespace PRIROVEL.ValriLix.Domain
 {
     /// <summary>
     /// Fine record. Every public property is serialized as an XML attribute, not as a child
-    /// element.
+    /// element, except the nullable ExpireDate, which an attribute cannot hold.
     /// </summary>
     public class Kompaun
     {
@@ -57,10 +57,10 @@ namespace PRIROVEL.ValriLix.Domain
         private string m_location;
 
         /// <summary>
-        /// The only nullable date on the record. KompaunDate and CreatedDate hold DateTime.MinValue
-        /// when they are never set.
+        /// The only nullable date on the record, so it is written as an element. KompaunDate and
+        /// CreatedDate hold DateTime.MinValue when they are never set.
         /// </summary>
-        [XmlAttribute, DebuggerHidden]
+        [XmlElement(IsNullable = true), DebuggerHidden]
         public Nullable<DateTime> ExpireDate
         {
             get { return m_expireDate; }

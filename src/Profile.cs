@@ -105,7 +105,7 @@ namespace PRIROVEL.ValriLix.Domain
         
         /// <summary>
         /// Each Profile instance creates its own change log, persistence and repository objects.
-        /// Serialized copies carry none of this state.
+        /// Serialized copies carry none of this state; OnDeserializing creates it for them.
         /// </summary>
         private ChangeLog traceSorce 
             = new ChangeLog("ProfileChangeLog");
@@ -672,8 +672,7 @@ namespace PRIROVEL.ValriLix.Domain
         /// <param name="userName"></param>
         public Profile(string userName)
         {
-            // The userName argument is not stored, so this constructor leaves the profile as empty
-            // as the parameterless one.
+            UserName = userName;
             IsLockedByAdmin = false;
         }
         #endregion
@@ -924,6 +923,20 @@ namespace PRIROVEL.ValriLix.Domain
             // reported as false here.
             this.TemporaryPassword = tempPersis.GetIsTemporary(this.GenericUserId);
             return this.TemporaryPassword.IsTemporary;
+        }
+        #endregion
+
+        #region Deserialization
+        /// <summary>
+        /// Data-contract deserialization runs no constructor or field initializer, so the change
+        /// log, persistence and repository objects are created here before the members are read.
+        /// </summary>
+        [OnDeserializing]
+        private void OnDeserializing(StreamingContext context)
+        {
+            traceSorce = new ChangeLog("ProfileChangeLog");
+            persis = new ProfilePersistance();
+            repos = new ProfileRepository();
         }
         #endregion
     }

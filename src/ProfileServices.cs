@@ -139,8 +139,7 @@ namespace PRIROVEL.ValriLix.Domain
        
         /// <summary>
         /// Emails the administrator about the first service of the given user. GetProfileServices
-        /// returns null when the user has none, and then pservices.Title throws before the try
-        /// block.
+        /// returns null when the user has none, and then there is nothing to verify and no mail.
         /// </summary>
         public void AdministratorVerified(string genericUserId)
         {
@@ -148,6 +147,8 @@ namespace PRIROVEL.ValriLix.Domain
             // share the same connection string.
             ProfileServicesPersistance persis = new ProfileServicesPersistance();
             ProfileServices pservices = persis.GetProfileServices(genericUserId);
+            if (pservices == null)
+                return;
 
             System.Text.StringBuilder body = new System.Text.StringBuilder();
             body.AppendLine("Web Administrator");
@@ -163,17 +164,20 @@ namespace PRIROVEL.ValriLix.Domain
             {
                 // Host, port and credentials come from the system.net mailSettings configuration.
                 // The admin address is used as both sender and recipient.
-                SmtpClient smtp = new SmtpClient();
-                // This Send overload sends plain text, so the <b> and <br/> tags appear literally
-                // unless a client renders them.
-                smtp.Send(ConfigurationManager.AppSettings["AdminEmail"], ConfigurationManager.AppSettings["AdminEmail"], "Verify eServices Application", body.ToString());
+                using (SmtpClient smtp = new SmtpClient())
+                using (MailMessage mail = new MailMessage(ConfigurationManager.AppSettings["AdminEmail"], ConfigurationManager.AppSettings["AdminEmail"], "Verify eServices Application", body.ToString()))
+                {
+                    // The body carries <b> and <br/> tags, so it is sent as HTML.
+                    mail.IsBodyHtml = true;
+                    smtp.Send(mail);
+                }
             }
             catch (Exception exp)
             {
                 // Failures are logged as Information with id 2003 and then swallowed, so the
-                // caller never learns the email was not sent. The log entry uses this instance's
-                // GenericUserId, not the genericUserId argument.
-                traceSource.ChangeLogEvent(ChangeLogType.Information, 2003, "Error on sending Verify EService email : " + exp.Message.ToString() + " pada: " + System.DateTime.Now.ToString(), GenericUserId);
+                // caller never learns the email was not sent. The log entry goes to the user whose
+                // service was to be verified.
+                traceSource.ChangeLogEvent(ChangeLogType.Information, 2003, "Error on sending Verify EService email : " + exp.Message.ToString() + " pada: " + System.DateTime.Now.ToString(), genericUserId);
             }
         }
     }

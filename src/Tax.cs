@@ -237,7 +237,7 @@ namespace PRIROVEL.ValriLix.Domain
             set { m_amount = value; }
         }
 
-        [XmlAttribute]
+        [XmlElement(IsNullable = true)]
         public DateTime? DueDate
         {
             get { return m_dueDate; }
@@ -321,7 +321,7 @@ namespace PRIROVEL.ValriLix.Domain
             set { m_transaction = value; }
         }
 
-        [XmlAttribute]
+        [XmlElement(IsNullable = true)]
         public DateTime? LastPayDate
         {
             get { return m_lastPayDate; }

@@ -41,10 +41,10 @@ namespace PRIROVEL.ValriLix.Domain
             CreatedDate = DateTime.Now;
             using (RandomNumberGenerator random = RandomNumberGenerator.Create())
             {
-                byte[] bytes = new byte[4];
+                byte[] bytes = new byte[8];
                 random.GetBytes(bytes);
-                int number = (int)(BitConverter.ToUInt32(bytes, 0) % 9999);
-                this.Password = string.Format("TEMP{0}", number.ToString().PadLeft(4, '0'));
+                ulong number = BitConverter.ToUInt64(bytes, 0) % 10000000000000000UL;
+                this.Password = string.Format("TEMP{0}", number.ToString().PadLeft(16, '0'));
             }
             this.IsTemporary = true;
         }

@@ -51,6 +51,7 @@ namespace PRIROVEL.ValriLix.Domain.Tests
                 try
                 {
                     new ProfileServices().AdministratorVerified("j10-user");
+                    new ProfileServices().AdministratorVerified("j10-no-service");
                 }
                 finally
                 {

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using PRIROVEL.ValriLix.Domain;
 using Xunit;
 
@@ -133,6 +135,14 @@ namespace PRIROVEL.ValriLix.Domain.Tests
             Profile next = TestData.NewProfile("j5-next", "Next", "830303-03-5555");
             next.Save();
             Assert.NotEqual(kept.UserID, next.UserID);
+
+            // A profile received through its data contract, without a service collection.
+            DataContractSerializer serializer = new DataContractSerializer(typeof(Profile));
+            MemoryStream stream = new MemoryStream();
+            serializer.WriteObject(stream, kept);
+            stream.Position = 0;
+            ((Profile)serializer.ReadObject(stream)).Delete();
+            Assert.Null(new Profile().GetUserProfile("j5-kept"));
         }
 
         [Fact]

@@ -55,7 +55,7 @@ namespace PRIROVEL.ValriLix.Domain.Tests
             profile.RequestingTempPassword();
             string password = profile.TemporaryPassword.Password;
 
-            Assert.Matches("^TEMP[0-9]{4}$", password);
+            Assert.Matches("^TEMP[0-9]{16}$", password);
             Assert.True(Membership.ValidateUser("j7-user", password));
             Assert.Equal(password, m_persistance.GetIsTemporary("j7-user").Password);
             Assert.True(profile.IsTemporary());
