@@ -107,7 +107,7 @@ namespace PRIROVEL.ValriLix.Domain
         /// Each Profile instance creates its own change log, persistence and repository objects.
         /// Serialized copies carry none of this state; OnDeserializing creates it for them.
         /// </summary>
-        private ChangeLog traceSorce 
+        private ChangeLog traceSource 
             = new ChangeLog("ProfileChangeLog");
         private ProfilePersistance persis 
             = new ProfilePersistance();
@@ -684,7 +684,7 @@ namespace PRIROVEL.ValriLix.Domain
         /// <returns></returns>
         public bool Delete()
         {
-            traceSorce.ChangeLogEvent(ChangeLogType.Information  ,
+            traceSource.ChangeLogEvent(ChangeLogType.Information  ,
                                        1010         ,
                                        string.Concat("Menghapuskan profil : ",this.Name),
                                        this.UserID ) ;
@@ -700,7 +700,7 @@ namespace PRIROVEL.ValriLix.Domain
         /// <returns></returns>
         public Profile GetUserProfile(string userId)
         {
-            traceSorce.ChangeLogEvent(ChangeLogType.Information ,
+            traceSource.ChangeLogEvent(ChangeLogType.Information ,
                                        1009 ,
                                        string.Concat("Memaparkan profil : ", this.Name),
                                        userId) ;
@@ -716,7 +716,7 @@ namespace PRIROVEL.ValriLix.Domain
         /// <returns></returns>
         public Profile GetUserProfile(int profileId)
         {
-            traceSorce.ChangeLogEvent(ChangeLogType.Information ,
+            traceSource.ChangeLogEvent(ChangeLogType.Information ,
                                        1008 ,
                                        string.Concat("Memaparkan profil : ", this.Name),
                                        this.GenericUserId) ;
@@ -736,7 +736,7 @@ namespace PRIROVEL.ValriLix.Domain
             {
                 // The change log entry is written before the insert, so it is recorded even when
                 // AddNew then fails.
-                traceSorce.ChangeLogEvent(ChangeLogType.Information ,
+                traceSource.ChangeLogEvent(ChangeLogType.Information ,
                                            1000 ,
                                            string.Concat("Profile baru ditambah : ", this.Name),
                                            this.GenericUserId) ;
@@ -760,7 +760,7 @@ namespace PRIROVEL.ValriLix.Domain
             }
             else
             {
-                traceSorce.ChangeLogEvent(ChangeLogType.Information ,
+                traceSource.ChangeLogEvent(ChangeLogType.Information ,
                                            1001 ,
                                            string.Concat("Profile baru dikemaskini : ", this.Name),
                                            this.GenericUserId) ;
@@ -787,7 +787,7 @@ namespace PRIROVEL.ValriLix.Domain
         /// </returns>
         public bool IsExist(string userId)
         {
-            traceSorce.ChangeLogEvent(ChangeLogType.Information ,
+            traceSource.ChangeLogEvent(ChangeLogType.Information ,
                                        1005 ,
                                        string.Concat("Pastikan kewujudan : ", userId),
                                        this.GenericUserId) ;
@@ -810,7 +810,7 @@ namespace PRIROVEL.ValriLix.Domain
             // When the current user is not in roleName, nothing is logged, flagged or saved.
             if (HttpContext.Current.User.IsInRole(roleName))
             {
-                traceSorce.ChangeLogEvent(ChangeLogType.Information ,
+                traceSource.ChangeLogEvent(ChangeLogType.Information ,
                                            1006 ,
                                            string.Concat("Administrator mengunci perkhidmatan : ", 
                                      serviceName, " ID : ", this.UserID),
@@ -829,7 +829,7 @@ namespace PRIROVEL.ValriLix.Domain
         /// </summary>
         public void RequestingTempPassword()
         {
-            traceSorce.ChangeLogEvent(ChangeLogType.Information ,
+            traceSource.ChangeLogEvent(ChangeLogType.Information ,
                                        1007 ,
                                        string.Concat("Memohon katalaluan : ", this.UserName),
                                        this.GenericUserId) ;
@@ -876,7 +876,7 @@ namespace PRIROVEL.ValriLix.Domain
         /// <param name="icNo">The ic no.</param>
         public void RequestingTempPassword(string icNo)
         {
-            traceSorce.ChangeLogEvent(ChangeLogType.Information ,
+            traceSource.ChangeLogEvent(ChangeLogType.Information ,
                                       1008 ,
                                       string.Concat("Memohon katalaluan using IC : ", icNo),
                                       this.GenericUserId) ;
@@ -912,7 +912,7 @@ namespace PRIROVEL.ValriLix.Domain
         /// </returns>
         public bool IsTemporary()
         {
-            traceSorce.ChangeLogEvent(ChangeLogType.Information ,
+            traceSource.ChangeLogEvent(ChangeLogType.Information ,
                                       1009 ,
                                       string.Concat("Kepastian pengguna sementara : ", this.Name),
                                       this.GenericUserId) ;
@@ -934,7 +934,7 @@ namespace PRIROVEL.ValriLix.Domain
         [OnDeserializing]
         private void OnDeserializing(StreamingContext context)
         {
-            traceSorce = new ChangeLog("ProfileChangeLog");
+            traceSource = new ChangeLog("ProfileChangeLog");
             persis = new ProfilePersistance();
             repos = new ProfileRepository();
         }
