@@ -122,7 +122,7 @@ namespace PRIROVEL.ValriLix.Domain
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = conn;
             cmd.CommandType = CommandType.Text;
-            cmd.CommandText = "Select * FROM [" + "dbo].[ChangeLog] WHERE [UserId]=@UserId Order By [CreatedDate] DESC";
+            cmd.CommandText = "Select * FROM [dbo].[ChangeLog] WHERE [UserId]=@UserId Order By [CreatedDate] DESC";
             cmd.Parameters.Add("@UserId", SqlDbType.VarChar).Value = (object)genericUserId ?? DBNull.Value;
 
             conn.Open();
@@ -164,7 +164,7 @@ namespace PRIROVEL.ValriLix.Domain
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = conn;
             cmd.CommandType = CommandType.Text;
-            cmd.CommandText = "Select * FROM [" + "dbo].[ChangeLog] WHERE [ChangeLogType]=@ChangeLogType";
+            cmd.CommandText = "Select * FROM [dbo].[ChangeLog] WHERE [ChangeLogType]=@ChangeLogType";
             cmd.Parameters.Add("@ChangeLogType", SqlDbType.VarChar).Value = changeLogType.ToString();
 
             conn.Open();

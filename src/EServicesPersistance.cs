@@ -15,14 +15,13 @@ namespace PRIROVEL.ValriLix.Domain
     {
         /// <summary>
         /// The "profile" entry is looked up again on every access. If the entry is missing,
-        /// settings is null and the next line throws NullReferenceException.
+        /// reading its ConnectionString throws NullReferenceException.
         /// </summary>
         protected string ConnectionString
         {
             get
             {
-                var settings = System.Configuration.ConfigurationManager.ConnectionStrings["profile"];
-                return settings.ConnectionString;
+                return ConfigurationManager.ConnectionStrings["profile"].ConnectionString;
             }
         }
         public int AddNew(EServices services)

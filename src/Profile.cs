@@ -833,10 +833,9 @@ namespace PRIROVEL.ValriLix.Domain
                                        1007 ,
                                        string.Concat("Memohon katalaluan : ", this.UserName),
                                        this.GenericUserId) ;
-            TemporaryPassword tempPassword;
             // A new temporary password object is built from GenericUserId and Email before the
             // Membership lookup. It is used only when a Membership user is found.
-            tempPassword = new TemporaryPassword(this.GenericUserId, this.Email);
+            TemporaryPassword tempPassword = new TemporaryPassword(this.GenericUserId, this.Email);
             
             // The Membership user is looked up by GenericUserId in the "SqlProviderOneShoot"
             // provider. The false argument means the lookup does not mark the user as online. When
@@ -880,8 +879,7 @@ namespace PRIROVEL.ValriLix.Domain
                                       1008 ,
                                       string.Concat("Memohon katalaluan using IC : ", icNo),
                                       this.GenericUserId) ;
-            TemporaryPassword tempPassword;
-            tempPassword = new TemporaryPassword(this.GenericUserId, this.Email);
+            TemporaryPassword tempPassword = new TemporaryPassword(this.GenericUserId, this.Email);
 
             // This lookup uses icNo as the Membership user name, while the temporary password is
             // still built from this profile's GenericUserId and Email. The profile fields must be
@@ -916,8 +914,7 @@ namespace PRIROVEL.ValriLix.Domain
                                       1009 ,
                                       string.Concat("Kepastian pengguna sementara : ", this.Name),
                                       this.GenericUserId) ;
-            TemporaryPasswordPersistance tempPersis;
-            tempPersis = new TemporaryPasswordPersistance();
+            TemporaryPasswordPersistance tempPersis = new TemporaryPasswordPersistance();
             // The stored temporary password replaces whatever TemporaryPassword this instance held
             // before. The result is read from the loaded object, so a missing record cannot be
             // reported as false here.

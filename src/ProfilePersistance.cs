@@ -57,11 +57,8 @@ namespace PRIROVEL.ValriLix.Domain
                 // because Contains would throw.
                 if (profile.NoKP.Contains("-"))
                 {
-                    String loc = string.Empty;
-                    loc = profile.NoKP.Replace("-", string.Empty);
-                    loc = loc.Trim();
                     // Writes back into the caller's object, not just into the parameter.
-                    profile.NoKP = loc;
+                    profile.NoKP = profile.NoKP.Replace("-", string.Empty).Trim();
                 }
                 cmd.Parameters.AddWithValue("@NoKP", profile.NoKP);
                 cmd.Parameters.AddWithValue("@MobileNo", profile.MobileNo);
@@ -137,10 +134,7 @@ namespace PRIROVEL.ValriLix.Domain
             // cleaned value is written back onto the profile.
             if (profile.NoKP.Contains("-"))
             {
-                String loc = string.Empty;
-                loc = profile.NoKP.Replace("-", string.Empty);
-                loc = loc.Trim();
-                profile.NoKP = loc;
+                profile.NoKP = profile.NoKP.Replace("-", string.Empty).Trim();
             }
             cmd.Parameters.Add("@NoKP", SqlDbType.VarChar).Value = profile.NoKP;
             cmd.Parameters.Add("@MobileNo", SqlDbType.VarChar).Value = profile.MobileNo;

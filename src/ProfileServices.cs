@@ -143,9 +143,6 @@ namespace PRIROVEL.ValriLix.Domain
         /// </summary>
         public void AdministratorVerified(string genericUserId)
         {
-            // A local instance shadows the field of the same name. Both are equivalent, since they
-            // share the same connection string.
-            ProfileServicesPersistance persis = new ProfileServicesPersistance();
             ProfileServices pservices = persis.GetProfileServices(genericUserId);
             if (pservices == null)
                 return;
@@ -177,7 +174,7 @@ namespace PRIROVEL.ValriLix.Domain
                 // Failures are logged as Information with id 2003 and then swallowed, so the
                 // caller never learns the email was not sent. The log entry goes to the user whose
                 // service was to be verified.
-                traceSource.ChangeLogEvent(ChangeLogType.Information, 2003, "Error on sending Verify EService email : " + exp.Message.ToString() + " pada: " + System.DateTime.Now.ToString(), genericUserId);
+                traceSource.ChangeLogEvent(ChangeLogType.Information, 2003, "Error on sending Verify EService email : " + exp.Message + " pada: " + System.DateTime.Now.ToString(), genericUserId);
             }
         }
     }

@@ -41,7 +41,7 @@ namespace PRIROVEL.ValriLix.Domain
                 cmd.ExecuteNonQuery();
 
                 // Return Parameter 
-                return ((string)cmd.Parameters["@TemporaryGuid"].Value);
+                return (string)cmd.Parameters["@TemporaryGuid"].Value;
             }
         }
 

@@ -112,12 +112,11 @@ namespace PRIROVEL.ValriLix.Domain
         /// </summary>
         public void Save()
         {
-            if(this.TemporaryPasswordId != 0  || this.IsExist() == true)
+            if(this.TemporaryPasswordId != 0  || this.IsExist())
             {
                 traceSource.ChangeLogEvent(ChangeLogType.Information, 4002, "Mengemaskini Password Sementara bagi : " + GenericUserId, GenericUserId);
 
-                TemporaryPassword Tp = persis.GetIsTemporary(this.GenericUserId);
-                this.TemporaryPasswordId = Tp.TemporaryPasswordId;
+                this.TemporaryPasswordId = persis.GetIsTemporary(this.GenericUserId).TemporaryPasswordId;
                 persis.Update(this);
             }
             else

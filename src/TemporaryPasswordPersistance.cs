@@ -130,7 +130,7 @@ namespace PRIROVEL.ValriLix.Domain
                     tempPassword.GenericUserId = (string)reader["UserId"];
                     tempPassword.Password = (string)reader["Password"];
                     tempPassword.IsTemporary = (bool)reader["IsTemporary"];
-                    tempPassword.CreatedDate = ((DateTime)reader["CreatedDate"]);
+                    tempPassword.CreatedDate = (DateTime)reader["CreatedDate"];
                     tempPassword.Email = (string)reader["Email"];
                     return tempPassword;
                 }
