@@ -226,7 +226,6 @@ namespace PRIROVEL.ValriLix.Domain
                 persis.Delete(eservicesId);
             }
         }
-
+        #endregion
     }
 }
-#endregion
